@@ -62,7 +62,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             // cursor and a click handler. Cells without an anchor, such as edges and spacers, are
             // left alone.
             writer.Write(
-                "<script type=\"text/javascript\"> $('.MenuItemCellAlt').each( function(){ var url = $(this).find('a').attr('href'); if(url != undefined) { $(this).parent().css('cursor', 'pointer'); $(this).parent().click( 'document.location.href=' + url ); }} ); </script>");
+                "<script type=\"text/javascript\"> $('.MenuItemCellAlt').each( function(){ var url = $(this).find('a').attr('href'); if(url != undefined) { $(this).parent().css('cursor', 'pointer'); $(this).parent().click( function() { document.location.href = url; } ); }} ); </script>");
         }
 
         /// <summary>
