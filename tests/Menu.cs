@@ -3,9 +3,11 @@ using System.IO;
 using System.Web;
 using System.Web.UI;
 using Fenlalio.CommonLibrary.Common;
+using Fenlalio.CommonLibrary.MvcBase.ViewElements.Widgets;
 using Fenlalio.CommonLibrary.MvcLib;
 using Fenlalio.CommonLibrary.MvcLib.Controllers;
 using Fenlalio.CommonLibrary.MvcLib.Expressions;
+using Fenlalio.CommonLibrary.MvcLib.ViewElements.Elements;
 using Fenlalio.CommonLibrary.MvcLib.ViewElements.Widgets;
 using Xunit;
 
@@ -34,6 +36,18 @@ namespace WidgetsLib.Tests
         public static MenuBarItem Item(MenuBarItemTypeEnum type, string screen)
         {
             return new MenuBarItem { MenuItemType = type, ScreenCode = screen, Label = new StringValueWrapper(screen.ToLowerInvariant()) };
+        }
+
+        public static MVCViewMainMenuWidget Bar(IMVCViewWidgetRenderer renderer, FenlalioControllerBase controller, params MenuBarItem[] items)
+        {
+            var menu = new MVCViewMainMenuWidget { Controller = controller, Renderer = renderer };
+            menu.Items.AddRange(items);
+            return menu;
+        }
+
+        public static MVCViewSpan Span(string text)
+        {
+            return new MVCViewSpan { Text = new StringValueWrapper(text) };
         }
 
         public static string Render(MVCViewMainMenuWidget menu)

@@ -1,6 +1,4 @@
 using Fenlalio.CommonLibrary.MvcLib;
-using Fenlalio.CommonLibrary.MvcLib.Expressions;
-using Fenlalio.CommonLibrary.MvcLib.ViewElements.Elements;
 using Fenlalio.CommonLibrary.MvcLib.ViewElements.Widgets;
 using Fenlalio.CommonLibrary.WidgetsLib;
 using Xunit;
@@ -13,14 +11,7 @@ namespace WidgetsLib.Tests
     {
         private static MVCViewMainMenuWidget Bar(string screen, params MenuBarItem[] items)
         {
-            var menu = new MVCViewMainMenuWidget { Controller = Controller(screen), Renderer = new MenuWidgetRender() };
-            menu.Items.AddRange(items);
-            return menu;
-        }
-
-        private static MVCViewSpan Notification()
-        {
-            return new MVCViewSpan { Text = new StringValueWrapper("2 new") };
+            return Menu.Bar(new MenuWidgetRender(), Controller(screen), items);
         }
 
         [Fact]
@@ -28,7 +19,7 @@ namespace WidgetsLib.Tests
         {
             var menu = Bar("ORDERS", Item(Home, "HOME"), Item(Normal, "CUSTOMERS"), Item(Normal, "ORDERS"),
                 Item(Options, "OPTIONS"), Item(Administration, "ADMIN"));
-            menu.NotificationWidget = Notification();
+            menu.NotificationWidget = Span("2 new");
             menu.HasGlobalSearch = true;
 
             string html = Render(menu);
@@ -55,7 +46,7 @@ namespace WidgetsLib.Tests
         public void Selected_home_highlights_the_left_edge_and_the_notification_cell_without_an_arrow()
         {
             var menu = Bar("HOME", Item(Home, "HOME"), Item(Normal, "ORDERS"));
-            menu.NotificationWidget = Notification();
+            menu.NotificationWidget = Span("2 new");
 
             AssertInOrder(Render(menu),
                 "<td class=\"MenuItemAlt SelectedLeftEdgeAlt \"><span>",
