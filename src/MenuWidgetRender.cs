@@ -135,6 +135,9 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 null, //onMouseOver
                 new List<MVCViewElement> { leftEdge }); //viewElements
 
+            _home = null;
+            _notification = null;
+
             // Notifications are created only inside this branch, so without a Home item there is
             // no notification cell either, even if a NotificationWidget exists.
             var homeMenuItem = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Home);
@@ -228,6 +231,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         /// <param name="selected">The reference for the selected menu item.</param>
         private void InitializeRightArea(MenuBarItem selected)
         {
+            _moreOptions = null;
+            _adminMode = null;
             var moreOptions = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Options);
             if (moreOptions != null)
             {

@@ -153,6 +153,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         /// </summary>
         private void InitializeLeftArea(MenuBarItem selected)
         {
+            _home = null;
             // Only the first Left item becomes the home link; any further Left items are ignored.
             MenuBarItem homeMenuItem = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Left);
 
@@ -246,6 +247,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         {
             // _moreOptions holds the Right (exit) item and is rendered last. _adminMode holds the
             // Mode item and is rendered before it.
+            _moreOptions = null;
+            _adminMode = null;
             MenuBarItem exitMenuItem = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Right);
             if (exitMenuItem != null)
             {

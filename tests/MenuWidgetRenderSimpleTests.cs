@@ -38,6 +38,19 @@ namespace WidgetsLib.Tests
             Assert.DoesNotContain("220px", html);
         }
 
+        [Fact]
+        public void A_second_bar_through_the_same_renderer_keeps_none_of_the_first_bars_cells()
+        {
+            var renderer = new MenuWidgetRenderSimple();
+            Render(Menu.Bar(renderer, Controller("ORDERS"), Item(Left, "HOME"), Item(Right, "EXIT"), Item(Mode, "ADMIN")));
+
+            string html = Render(Menu.Bar(renderer, Controller("ORDERS"), Item(Center, "ORDERS")));
+
+            Assert.DoesNotContain("/shop/HOME", html);
+            Assert.DoesNotContain("/shop/EXIT", html);
+            Assert.DoesNotContain("/shop/ADMIN", html);
+        }
+
         [Theory]
         [InlineData("page=3&skin=blue&AuthorityVat=gov", "?page=3&skin=blue&AuthorityVat=gov")]
         [InlineData("skin=blue&AuthorityVat=gov", "?skin=blue&AuthorityVat=gov")]

@@ -74,6 +74,22 @@ namespace WidgetsLib.Tests
         }
 
         [Fact]
+        public void A_second_bar_through_the_same_renderer_keeps_none_of_the_first_bars_cells()
+        {
+            var renderer = new MenuWidgetRender();
+            var first = Menu.Bar(renderer, Controller("ORDERS"), Item(Home, "HOME"), Item(Options, "OPTIONS"), Item(Administration, "ADMIN"));
+            first.NotificationWidget = Span("2 new");
+            Render(first);
+
+            string html = Render(Menu.Bar(renderer, Controller("ORDERS"), Item(Normal, "ORDERS")));
+
+            Assert.DoesNotContain("/shop/HOME", html);
+            Assert.DoesNotContain("2 new", html);
+            Assert.DoesNotContain("/shop/OPTIONS", html);
+            Assert.DoesNotContain("/shop/ADMIN", html);
+        }
+
+        [Fact]
         public void Without_notification_options_or_global_search_the_bar_fills_their_places()
         {
             string html = Render(Bar("ORDERS", Item(Home, "HOME"), Item(Normal, "ORDERS"), Item(Administration, "ADMIN")));
