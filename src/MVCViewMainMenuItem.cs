@@ -44,10 +44,10 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
     {
       get
       {
-        // A cell counts only when it is in an inner position and is neither NonSelectable nor
-        // Selectable. Edge cells are always excluded.
+        // A cell counts only when it is in an inner position and is neither a notification nor a
+        // search cell. Edge cells are always excluded.
         return (MenuPosition == MenuItemPosition.InnerCenter || MenuPosition == MenuItemPosition.InnerLeft || MenuPosition == MenuItemPosition.InnerRight) &&
-           (MenuCellType != MenuItemCellType.NonSelectable && MenuCellType != MenuItemCellType.Selectable);
+           (MenuCellType != MenuItemCellType.NotificationCell && MenuCellType != MenuItemCellType.SearchCell);
       }
     }
 
@@ -62,7 +62,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
       {
         // Every class name ends with a space so appended names never run together.
         StringBuilder sb = new StringBuilder("MenuItemAlt ");
-        if (MenuCellType == MenuItemCellType.Selector &&
+        if (MenuCellType == MenuItemCellType.EdgeCell &&
            MenuPosition == MenuItemPosition.LeftEdge &&
            IsSelected)
         {
@@ -73,7 +73,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
           return sb.ToString();
         }
 
-        if (MenuCellType == MenuItemCellType.NonSelectable &&
+        if (MenuCellType == MenuItemCellType.NotificationCell &&
            MenuPosition == MenuItemPosition.InnerLeft &&
            IsSelected)
         {
@@ -110,7 +110,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         if (IsHoverable && !IsSelected)
           sb.Append("HoverableAlt ");
 
-        if (MenuCellType == MenuItemCellType.Extra)
+        if (MenuCellType == MenuItemCellType.SelectCell)
           sb.Append("ExtraItems ");
 
         if (IsSelected)
@@ -123,8 +123,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
     protected override void WriteAttributes(HtmlTextWriter writer)
     {
       // WriteChildren reads IsSelected after this getter may have cleared it, so the class must be
-      // computed here, before the children are written. Otherwise a selected LeftEdge Selector or
-      // InnerLeft NonSelectable cell would also get the SelectedArrowAlt wrapper.
+      // computed here, before the children are written. Otherwise a selected LeftEdge edge cell or
+      // InnerLeft notification cell would also get the SelectedArrowAlt wrapper.
       CssClass = DefaultCssClass;
       base.WriteAttributes(writer);
 
@@ -152,8 +152,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
       {
         writer.Write("<div class=\"MenuItemCellAlt \"");
 
-        // Width is applied only to non-Extra cells. Extra cells get a fixed top padding instead.
-        if (MenuCellType != MenuItemCellType.Extra)
+        // Width is applied only to non-select cells. Select cells get a fixed top padding instead.
+        if (MenuCellType != MenuItemCellType.SelectCell)
         {
           if (!Width.IsEmpty)
           {
@@ -174,7 +174,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         if (isMenuItemCell)
           elem.Attributes["style"] = "text-decoration:none";
         else
-          if (MenuCellType == MenuItemCellType.Selectable)
+          if (MenuCellType == MenuItemCellType.SearchCell)
             elem.Attributes["style"] = "margin-top:6px";
         elem.Render(writer);
       }

@@ -150,7 +150,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     true, //isHoverable
                     false, //hasLeftSeparator
                     false, //hasRightSeparator
-                    MenuItemPosition.Home, //menuPosition
+                    MenuItemPosition.InnerLeft, //menuPosition
                     MenuItemCellType.CenterCell, // cellType
                     new StringValueWrapper("menuBarHomeItemHoverAlt(false)"), //onMouseOut
                     new StringValueWrapper("menuBarHomeItemHoverAlt(true)"), //onMouseOver
@@ -169,7 +169,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                         false, //isHoverable
                         false, //hasLeftSeparator
                         false, //hasRightSeparator
-                        MenuItemPosition.Home, //menuPosition
+                        MenuItemPosition.InnerLeft, //menuPosition
                         MenuItemCellType.NotificationCell, //cellType
                         null, //onMouseOut,
                         null, //onMouseOver,
@@ -209,7 +209,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     true, //isHoverable
                     firstItem, //hasLeftSeparator
                     true, //hasRightSeparator
-                    MenuItemPosition.Normal, //menuPosition
+                    MenuItemPosition.InnerCenter, //menuPosition
                     MenuItemCellType.CenterCell, //cellType
                     null, //onMouseOut
                     null, //onMouseOver
@@ -253,7 +253,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     true, //isHoverable
                     true, //hasLeftSeparator
                     false, //hasRightSeparator
-                    MenuItemPosition.Options, //menuPosition
+                    MenuItemPosition.InnerRight, //menuPosition
                     MenuItemCellType.CenterCell, //cellType
                     null, //onMouseOut
                     null, //onMouseOver
@@ -272,7 +272,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                         true, //isHoverable
                         true, //hasLeftSeparator
                         false, //hasRightSeparator
-                        MenuItemPosition.Options, //menuPosition
+                        MenuItemPosition.InnerRight, //menuPosition
                         MenuItemCellType.CenterCell, //cellType,
                         null, //onMouseOut
                         null, //onMouseOver
@@ -291,7 +291,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     false, //isHoverable
                     false, //hasLeftSeparator
                     false, //hasRightSeparator
-                    MenuItemPosition.Options, //menuPosition
+                    MenuItemPosition.InnerRight, //menuPosition
                     MenuItemCellType.SearchCell, //cellType
                     null, //onMouseOut
                     null, //onMouseOver
@@ -312,7 +312,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     false, //isHoverable
                     false, //hasLeftSeparator
                     false, //hasRightSeparator
-                    MenuItemPosition.Options, //menuPosition
+                    MenuItemPosition.InnerRight, //menuPosition
                     MenuItemCellType.CenterCell, //cellType
                     null, //onMouseOut
                     null, //onMouseOver
@@ -331,7 +331,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 false, //isHoverable
                 false, //hasLeftSeparator
                 false, //hasRightSeparator
-                MenuItemPosition.Anchor, //menuPosition
+                MenuItemPosition.RightEdge, //menuPosition
                 MenuItemCellType.EdgeCell, //cellType,
                 null, //onMouseOut
                 null, //onMouseOver
@@ -484,7 +484,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 false, //isHoverable
                 false, //hasLeftSeparator
                 true, //hasRightSeparator
-                MenuItemPosition.Normal, //menuPosition
+                MenuItemPosition.InnerCenter, //menuPosition
                 MenuItemCellType.SelectCell, //cellType
                 null, //onMouseOut
                 null, //onMouseOver
