@@ -137,8 +137,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
 
     protected override void WriteChildren(HtmlTextWriter writer)
     {
-      // This cast throws InvalidCastException if Controller is not a FenlalioControllerBase.
-      separator = ((FenlalioControllerBase)Controller).GenerateSkinUrl("Images\\" + "white_separator.png");
+      separator = Controller.GenerateSkinUrl("Images\\white_separator.png");
 
       // The value is captured once so the opening and closing wrapper divs stay paired, even if
       // IsSelected changes while children render.

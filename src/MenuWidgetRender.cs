@@ -452,7 +452,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     new MVCViewOptionPrimitiveValueNodeCollectionCreator<StringValueNode, string>(
                         stringValues, item => new MVCViewOption
                         {
-                            Text = (StringValueNode)item,
+                            Text = item,
                             Value = new StringValueWrapper(MVCViewMainMenuWidget.CreateUrlFromMenuItem(_widget.Controller, itemsDict[(string)item])),
                             Selected = itemsMenuDict[(string)item].IsSelected
                         })
@@ -478,7 +478,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             var widgets = new List<MVCViewElement> { itemsSelect };
             // The selected hidden item, or null, is passed as both the item and the selection. The
             // cell is therefore highlighted only when a hidden item is the current one.
-            var menuWidget = CreateMenuItem(
+            return CreateMenuItem(
                 selectedItem, //menuItem
                 selectedItem, //selected
                 false, //isHoverable
@@ -489,8 +489,6 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 null, //onMouseOut
                 null, //onMouseOver
                 widgets); //viewElements
-
-            return menuWidget;
         }
 
         /// <summary>

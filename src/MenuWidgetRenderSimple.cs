@@ -132,7 +132,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         private MVCViewMainMenuItemSimple CreateMenuItem(MenuBarItem menuItem, MenuBarItem selected, bool isHoverable, bool hasLeftSeparator, bool hasRightSeparator, MenuItemPosition menuPosition, MenuItemCellType cellType, StringValueWrapper onMouseOut, StringValueWrapper onMouseOver, List<MVCViewElement> viewElements)
         {
             // An item is selected only when both it and the selected item are non-null and equal.
-            MVCViewMainMenuItemSimple vElement = new MVCViewMainMenuItemSimple()
+            return new MVCViewMainMenuItemSimple()
             {
                 IsSelected = menuItem != null && selected != null ? menuItem.Equals(selected) : false,
                 IsHoverable = isHoverable,
@@ -144,7 +144,6 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 elements = viewElements,
                 Controller = _widget.Controller
             };
-            return vElement;
         }
 
         /// <summary>
@@ -369,9 +368,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
 
             // When nothing in the overflow is selected, both arguments are null, so IsSelected is
             // false and ScreenCode is null.
-            MVCViewMainMenuItemSimple extraItems = CreateMenuItem(selected, selected, false, false, true,
+            return CreateMenuItem(selected, selected, false, false, true,
                 MenuItemPosition.Center, MenuItemCellType.Select, null, null, elements);
-            return extraItems;
         }
 
     }
