@@ -264,7 +264,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 var administrationItem = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Administration);
                 if (administrationItem != null)
                 {
-                    var administrationImgAnchor = MVCViewMainMenuWidget.CreateMenuLink(_widget.Controller, administrationItem);
+                    var administrationAnchor = MVCViewMainMenuWidget.CreateMenuLink(_widget.Controller, administrationItem);
 
                     _adminMode = CreateMenuItem(
                         administrationItem, //menuItem
@@ -276,7 +276,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                         MenuItemCellType.CenterCell, //cellType,
                         null, //onMouseOut
                         null, //onMouseOver
-                        new List<MVCViewElement> { administrationImgAnchor }); //viewElements
+                        new List<MVCViewElement> { administrationAnchor }); //viewElements
                 }
             }
 
@@ -301,10 +301,10 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             {
                 // With no global search, a hidden 150px-wide image takes its place so that the
                 // right area keeps about the same width.
-                var searchWidget = new MVCViewImage { Source = new StringValueWrapper(_widget.Controller.GenerateContentUrl(@"Images\px.gif")) };
-                searchWidget.Attributes.Add("style", "visibility:hidden;cursor:default");
-                searchWidget.Attributes.Add("width", "150");
-                searchWidget.Attributes.Add("height", "1");
+                var searchPlaceholder = new MVCViewImage { Source = new StringValueWrapper(_widget.Controller.GenerateContentUrl(@"Images\px.gif")) };
+                searchPlaceholder.Attributes.Add("style", "visibility:hidden;cursor:default");
+                searchPlaceholder.Attributes.Add("width", "150");
+                searchPlaceholder.Attributes.Add("height", "1");
 
                 _globalSearch = CreateMenuItem(
                     null, //menuItem
@@ -316,7 +316,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                     MenuItemCellType.CenterCell, //cellType
                     null, //onMouseOut
                     null, //onMouseOver
-                    new List<MVCViewElement> { searchWidget }); //viewElements
+                    new List<MVCViewElement> { searchPlaceholder }); //viewElements
             }
 
             // The right edge is a hidden 10px spacer that mirrors the left edge cell.
@@ -475,7 +475,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                         "window.location.href = $('#" + itemsSelect.Id + "').val()"
             });
 
-            var widgets = new List<MVCViewElement> { itemsSelect };
+            var elements = new List<MVCViewElement> { itemsSelect };
             // The selected hidden item, or null, is passed as both the item and the selection. The
             // cell is therefore highlighted only when a hidden item is the current one.
             return CreateMenuItem(
@@ -488,7 +488,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 MenuItemCellType.SelectCell, //cellType
                 null, //onMouseOut
                 null, //onMouseOver
-                widgets); //viewElements
+                elements); //viewElements
         }
 
         /// <summary>
@@ -508,13 +508,13 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             }
 
             // A hidden 6px spacer is always written between the options cells and the search cell.
-            var searchWidget = new MVCViewImage { Source = new StringValueWrapper(_widget.Controller.GenerateContentUrl(@"Images\px.gif")) };
-            searchWidget.Attributes.Add("style", "visibility:hidden");
-            searchWidget.Attributes.Add("width", "6");
-            searchWidget.Attributes.Add("height", "1");
+            var spacer = new MVCViewImage { Source = new StringValueWrapper(_widget.Controller.GenerateContentUrl(@"Images\px.gif")) };
+            spacer.Attributes.Add("style", "visibility:hidden");
+            spacer.Attributes.Add("width", "6");
+            spacer.Attributes.Add("height", "1");
 
             _writer.Write("<td class=\"MenuBackgroundAlt \">");
-            searchWidget.Render(_writer);
+            spacer.Render(_writer);
             _writer.Write("</td>");
 
             if (_globalSearch != null)

@@ -38,8 +38,8 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         /// Holds only the Center items, in the order they are found in the widget's Items list.
         /// </summary>
         private List<MVCViewMainMenuItemSimple> _menuItems;
-        private MVCViewMainMenuItemSimple _adminMode;
-        private MVCViewMainMenuItemSimple _moreOptions;
+        private MVCViewMainMenuItemSimple _mode;
+        private MVCViewMainMenuItemSimple _exit;
         
         public void RenderWidget(MVCViewWidget widget, HtmlTextWriter writer)
         {
@@ -195,36 +195,36 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 // query string ends up with a second '?'.
                 if (_widget.Controller.ControllerType == ControllerType.VAT)
                 {
-                    string pageParameter = "";
-                    string extraIdParam = MVCViewMainMenuWidget.GetQueryStringFromControllerRequest(_widget.Controller, "page");
+                    string queryString = "";
+                    string pageParam = MVCViewMainMenuWidget.GetQueryStringFromControllerRequest(_widget.Controller, "page");
                     string skinCodeParam = MVCViewMainMenuWidget.GetQueryStringFromControllerRequest(_widget.Controller, "skin");
                     string authorityVatSkinCode = MVCViewMainMenuWidget.GetQueryStringFromControllerRequest(_widget.Controller, "AuthorityVat");
-                    if (!String.IsNullOrEmpty(extraIdParam))
+                    if (!String.IsNullOrEmpty(pageParam))
                     {
-                        pageParameter = "?page=" + extraIdParam;
+                        queryString = "?page=" + pageParam;
                     }
                     if (!String.IsNullOrEmpty(skinCodeParam)) {
-                        if (pageParameter == "")
+                        if (queryString == "")
                         {
-                            pageParameter = "?skin=" + skinCodeParam;
+                            queryString = "?skin=" + skinCodeParam;
                         }
                         else
                         {
-                            pageParameter = pageParameter + "&skin=" + skinCodeParam;
+                            queryString = queryString + "&skin=" + skinCodeParam;
                         }
                     }
                     if (!String.IsNullOrEmpty(authorityVatSkinCode))
                     {
-                        if (pageParameter == "")
+                        if (queryString == "")
                         {
-                            pageParameter = "?AuthorityVat=" + authorityVatSkinCode;
+                            queryString = "?AuthorityVat=" + authorityVatSkinCode;
                         }
                         else
                         {
-                            pageParameter = pageParameter + "&AuthorityVat=" + authorityVatSkinCode;
+                            queryString = queryString + "&AuthorityVat=" + authorityVatSkinCode;
                         }
                     }
-                    link.Href = new StringValueWrapper(link.Href + pageParameter);
+                    link.Href = new StringValueWrapper(link.Href + queryString);
                 }
 
                 // Only the first center item gets a left separator. Every center item gets a right
@@ -244,15 +244,14 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         /// </summary>
         private void InitializeRightArea(MenuBarItem selected)
         {
-            // _moreOptions holds the Right (exit) item and is rendered last. _adminMode holds the
-            // Mode item and is rendered before it.
-            _moreOptions = null;
-            _adminMode = null;
+            // The exit cell is rendered last, after the mode cell.
+            _exit = null;
+            _mode = null;
             MenuBarItem exitMenuItem = _widget.Items.Find(i => i.MenuItemType == MenuBarItemTypeEnum.Right);
             if (exitMenuItem != null)
             {
                 MVCViewLink exitLink = MVCViewMainMenuWidget.CreateMenuLink(_widget.Controller, exitMenuItem);
-                _moreOptions = CreateMenuItem(exitMenuItem, selected, true, false, true, MenuItemPosition.Right,
+                _exit = CreateMenuItem(exitMenuItem, selected, true, false, true, MenuItemPosition.Right,
                     MenuItemCellType.MenuLink, null, null, new List<MVCViewElement>() { exitLink });
             }
 
@@ -260,7 +259,7 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             if (modeMenuItem != null)
             {
                 MVCViewLink modeLink = MVCViewMainMenuWidget.CreateMenuLink(_widget.Controller, modeMenuItem);
-                _adminMode = CreateMenuItem(modeMenuItem, selected, true, true, false, MenuItemPosition.Right,
+                _mode = CreateMenuItem(modeMenuItem, selected, true, true, false, MenuItemPosition.Right,
                     MenuItemCellType.MenuLink, null, null, new List<MVCViewElement>() { modeLink });
             }
         }
@@ -288,12 +287,12 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 }
             }
 
-            if (_adminMode != null){
-                _adminMode.Render(_writer);
+            if (_mode != null){
+                _mode.Render(_writer);
             }
 
-            if (_moreOptions != null){
-                _moreOptions.Render(_writer);
+            if (_exit != null){
+                _exit.Render(_writer);
             }
              
         }
@@ -305,18 +304,18 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
         private MVCViewMainMenuItemSimple GenerateExtraItems(){
             // This relies on _menuItems and the Center-filtered Items being in the same order, so
             // that index i refers to the same entry in both.
-            List<MVCViewMainMenuItemSimple> displayItems = _menuItems.Skip(5).ToList();
+            List<MVCViewMainMenuItemSimple> hiddenItems = _menuItems.Skip(5).ToList();
             IEnumerable<MenuBarItem> items = _widget.Items.Where(item => item.MenuItemType == MenuBarItemTypeEnum.Center).Skip(5);
-            StringValueNodeCollection TextValues = new StringValueNodeCollection();
-            TextValues.AddChildValueNode(items.Select(item => item.Label.Value).ToArray());
+            StringValueNodeCollection stringValues = new StringValueNodeCollection();
+            stringValues.AddChildValueNode(items.Select(item => item.Label.Value).ToArray());
             
 
-            Dictionary<string, MenuBarItem> dict = new Dictionary<string, MenuBarItem>();
-            Dictionary<string, MVCViewMainMenuItemSimple> dict2 = new Dictionary<string, MVCViewMainMenuItemSimple>();
+            Dictionary<string, MenuBarItem> itemsDict = new Dictionary<string, MenuBarItem>();
+            Dictionary<string, MVCViewMainMenuItemSimple> itemsMenuDict = new Dictionary<string, MVCViewMainMenuItemSimple>();
             foreach (MenuBarItem item in items)
             {
                 // Labels are used as keys, so two overflow items with the same label throw here.
-                dict.Add(item.Label.Value, item);
+                itemsDict.Add(item.Label.Value, item);
             }
 
             MenuBarItem selected = null;
@@ -324,12 +323,12 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
             {
                 // The position-based pairing depends on the dictionary's enumeration order
                 // matching the order in which keys were inserted.
-                string key = dict.ElementAt(i).Key;
-                MVCViewMainMenuItemSimple value = displayItems.ElementAt(i);
-                dict2.Add(key, value);
+                string key = itemsDict.ElementAt(i).Key;
+                MVCViewMainMenuItemSimple value = hiddenItems.ElementAt(i);
+                itemsMenuDict.Add(key, value);
                 // If an overflow item is selected, no blank default option is added, and the
                 // drop-down cell is itself marked selected.
-                if (value.IsSelected) { selected = dict[key];  }
+                if (value.IsSelected) { selected = itemsDict[key];  }
             }
 
             MVCViewSelect select = new MVCViewSelect()
@@ -341,14 +340,14 @@ namespace Fenlalio.CommonLibrary.WidgetsLib
                 CssClass = "round_sb",
                 ParentElement = _widget,
                 ItemCreator = new MVCViewOptionPrimitiveValueNodeCollectionCreator<StringValueNode,string>(
-                    TextValues,
+                    stringValues,
                     item => new MVCViewOption()
                     {
                         Text = item,
                         Value = new StringValueWrapper(
-                            MVCViewMainMenuWidget.CreateUrlFromMenuItem(_widget.Controller, dict[(string)item])
+                            MVCViewMainMenuWidget.CreateUrlFromMenuItem(_widget.Controller, itemsDict[(string)item])
                                 ),
-                        Selected = dict2[(string)item].IsSelected
+                        Selected = itemsMenuDict[(string)item].IsSelected
                     }
                ),
             };
